@@ -132,6 +132,8 @@ namespace Virtual_Instructor
 
             
             tBPogresni.Text = pogreska;
+            if (pogPitanja.Count == 0)
+                bRjesenja.Visibility = Visibility.Hidden;
 
             // Lost points count down from 120 for A and B and from 140 for C and D, e.g. category
             // C with 130 shows 10.

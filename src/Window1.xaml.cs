@@ -301,8 +301,8 @@ namespace Virtual_Instructor
                     l.Add(t);
                 }
             }
-            // This replaces the stored selection for the current question. It is called only from
-            // next, so selections made before pressing previous are not stored.
+            // This replaces the stored selection for the current question. It is called before
+            // the page is left by next or previous, and before the test is checked.
             userOdgovori[b] = l;
         }
 
@@ -507,6 +507,7 @@ namespace Virtual_Instructor
             {
                 // This resets the controls before b moves, then the stored selections of the
                 // target question are checked back on.
+                ckeckAnswer();
                 defaultOdgovori();
                 b--;
 
@@ -577,6 +578,7 @@ namespace Virtual_Instructor
          i statistika - za korisnika*/
         private void provjeri_MouseDown(object sender, MouseButtonEventArgs e)
         {
+            ckeckAnswer();
             checkAllAnswers();
         }
 

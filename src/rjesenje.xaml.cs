@@ -84,8 +84,6 @@ namespace Virtual_Instructor
                 }
                 pogresniOdgovori.Add(mali);
             }
-            // An empty pPitanja makes ElementAt(0) throw, so the window needs at least one wrong
-            // question.
             brpitanja.Content = pogPitanja.ElementAt(b).ToString();
             question.Text = pitanja[pogPitanja.ElementAt(b)-1].pitanje;
             BitmapImage logo = new BitmapImage();
