@@ -124,9 +124,9 @@ namespace Virtual_Instructor
             }
             catch (Exception ex)
             {
-                // Any exception in the try block, including one from Window1's constructor, ends
-                // up in this same message.
-                MessageBox.Show("Taj test ne postoji! Izaberite drugi!");
+                // Only a missing test file means the test does not exist; any other error, e.g.
+                // one from Window1's constructor, is shown as it is.
+                MessageBox.Show(ex is FileNotFoundException ? "Taj test ne postoji! Izaberite drugi!" : ex.Message);
             }
 
         }
