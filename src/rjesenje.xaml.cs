@@ -40,7 +40,6 @@ namespace Virtual_Instructor
             InitializeComponent();
             kategorija = kat;
             brojTesta = br;
-            string nova = kategorija + brojTesta;
             label1.Content = kategorija + "-" + brojTesta;
             pogPitanja = new List<int>();
             // Copied so later changes to the caller's list do not move the paging.
@@ -95,7 +94,7 @@ namespace Virtual_Instructor
             int k = 0;
             // Answers beyond this count get their button and text hidden. Only five slots exist,
             // so a sixth answer is never shown.
-            int kebabica = pitanja[pogPitanja.ElementAt(b) - 1].odgovori.Count();
+            int brojOdgovora = pitanja[pogPitanja.ElementAt(b) - 1].odgovori.Count();
             // Shows the correct-answer marks for question b, so b must already point at the
             // question being displayed.
             sakrijSlike();
@@ -108,7 +107,7 @@ namespace Virtual_Instructor
                     if (t.Content.ToString().Equals(button.Content.ToString()))
                         button.IsChecked = true;
                 }
-                if (k >= kebabica)
+                if (k >= brojOdgovora)
                 {
                     button.Visibility = Visibility.Hidden;
                 }
@@ -117,7 +116,6 @@ namespace Virtual_Instructor
             var text = GridPitanje1.Children.OfType<TextBlock>();
             int r = 0;
             int pomT1 = 0;
-            int kebabica2 = pitanja[pogPitanja.ElementAt(b) - 1].odgovori.Count();
             foreach (var t in text)
             {
                 // The first TextBlock in GridPitanje1 is the question text. It is skipped, so
@@ -128,7 +126,7 @@ namespace Virtual_Instructor
                 }
                 else
                 {
-                    if (r >= kebabica)
+                    if (r >= brojOdgovora)
                     {
                         t.Visibility = Visibility.Hidden;
                     }
@@ -209,7 +207,7 @@ namespace Virtual_Instructor
             image1.Source = logo;
             var buttons = GridPitanje1.Children.OfType<ToggleButton>();
             int i = 0;
-            int kebabica = pitanja[pogPitanja.ElementAt(b) - 1].odgovori.Count();
+            int brojOdgovora = pitanja[pogPitanja.ElementAt(b) - 1].odgovori.Count();
             sakrijSlike();
             foreach (var button in buttons)
             {
@@ -219,7 +217,7 @@ namespace Virtual_Instructor
                         button.IsChecked = true;
                 }
                
-                    if (i >= kebabica)
+                    if (i >= brojOdgovora)
                     {
                         button.Visibility = Visibility.Hidden;
                     }
@@ -229,7 +227,6 @@ namespace Virtual_Instructor
             var text = GridPitanje1.Children.OfType<TextBlock>();
             int j = 0;
             int pomT = 0;
-            int kebabica2 = pitanja[pogPitanja.ElementAt(b) - 1].odgovori.Count();
             foreach (var t in text)
             {
                 if (pomT == 0)
@@ -238,7 +235,7 @@ namespace Virtual_Instructor
                 }
                 else
                 {
-                    if (j >= kebabica)
+                    if (j >= brojOdgovora)
                     {
                         t.Visibility = Visibility.Hidden;
                     }
@@ -280,7 +277,7 @@ namespace Virtual_Instructor
                 image1.Source = logo;
                 var buttons = GridPitanje1.Children.OfType<ToggleButton>();
                 int i = 0;
-                int kebabica = pitanja[pogPitanja.ElementAt(b) - 1].odgovori.Count();
+                int brojOdgovora = pitanja[pogPitanja.ElementAt(b) - 1].odgovori.Count();
                 sakrijSlike();
                 foreach (var button in buttons)
                 {
@@ -289,7 +286,7 @@ namespace Virtual_Instructor
                         if (t.Content.ToString().Equals(button.Content.ToString()))
                             button.IsChecked = true;
                     }
-                    if (i >= kebabica)
+                    if (i >= brojOdgovora)
                     {
                         button.Visibility = Visibility.Hidden;
                     }
@@ -298,7 +295,6 @@ namespace Virtual_Instructor
                 var text = GridPitanje1.Children.OfType<TextBlock>();
                 int j = 0;
                 int pomT = 0;
-                int kebabica2 = pitanja[pogPitanja.ElementAt(b) - 1].odgovori.Count();
                 foreach (var t in text)
                 {
                     if (pomT == 0)
@@ -307,7 +303,7 @@ namespace Virtual_Instructor
                     }
                     else
                     {
-                        if (j >= kebabica)
+                        if (j >= brojOdgovora)
                         {
                             t.Visibility = Visibility.Hidden;
                         }
