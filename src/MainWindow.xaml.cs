@@ -103,7 +103,7 @@ namespace Virtual_Instructor
 
             try
             {
-                string test = (string)(kategorija + numTest);
+                string test = kategorija + numTest;
 
                 // Category and test number form the file name, e.g. "B" and "7" give
                 // testovi/B7.txt.
