@@ -59,41 +59,35 @@ namespace Virtual_Instructor
             foreach (Pitanje p1 in p)
                 pitanja.Add(p1);
 
-            List<ToggleButton> lTB1, lTB2;
+            List<ToggleButton> lTB2;
             // Each inner list is copied into a new list, but the ToggleButtons themselves are the
             // caller's instances, not copies.
             foreach (List<ToggleButton> lTB in uO)
             {
-                lTB1 = lTB;
                 lTB2 = new List<ToggleButton>();
-                foreach (ToggleButton tb in lTB1)
+                foreach (ToggleButton tb in lTB)
                 {
-                    ToggleButton tb1 = tb;
-                    lTB2.Add(tb1);
+                    lTB2.Add(tb);
                 }
                 userOdgovori.Add(lTB2);
             }
 
             foreach (List<ToggleButton> lTB in tO)
             {
-                lTB1 = lTB;
                 lTB2 = new List<ToggleButton>();
-                foreach (ToggleButton tb in lTB1)
+                foreach (ToggleButton tb in lTB)
                 {
-                    ToggleButton tb1 = tb;
-                    lTB2.Add(tb1);
+                    lTB2.Add(tb);
                 }
                 tacniOdgovori.Add(lTB2);
             }
 
             foreach (List<ToggleButton> lTB in pO)
             {
-                lTB1 = lTB;
                 lTB2 = new List<ToggleButton>();
-                foreach (ToggleButton tb in lTB1)
+                foreach (ToggleButton tb in lTB)
                 {
-                    ToggleButton tb1 = tb;
-                    lTB2.Add(tb1);
+                    lTB2.Add(tb);
                 }
                 pogresniOdgovori.Add(lTB2);
             }

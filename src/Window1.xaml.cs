@@ -94,8 +94,7 @@ namespace Virtual_Instructor
             /*formiranje objekata klase Pitanje sa ucitanim elementima iz fajla, dodavanje pitanja u listu*/
             foreach (var line in csv)
             {
-                var list = new List<string>();
-                list = line.ToList();
+                var list = line.ToList();
 
                 Pitanje p = new Pitanje();
                 p.pitanje = list[0];
@@ -107,9 +106,8 @@ namespace Virtual_Instructor
                 //smjestanje pitanja i mogucih odgovora u strukturu za pitanja i formiranje niza mogucih odgovora po pitanju
                 foreach (string s1 in list[1].Split('|'))
                 {
-                    string s2 = s1;
                     n++;
-                    p.odgovori.Add(s2);
+                    p.odgovori.Add(s1);
                 }
 
                 //smjestanje broja mogucih odgovora u strukturu mogucih odgovora
@@ -117,8 +115,7 @@ namespace Virtual_Instructor
      
                 foreach (string s1 in list[2].Split('|'))
                 {
-                    string s2 = s1;
-                    p.tacniOdgovori.Add(s2);
+                    p.tacniOdgovori.Add(s1);
                 }
 
                 //smjestanje tacnih odgovora u strukturu za tacne odgovore           
@@ -198,21 +195,19 @@ namespace Virtual_Instructor
             var togs = GridPitanje1.Children.OfType<ToggleButton>();
             foreach (var toggleB in togs)
             {
-                ToggleButton tb = toggleB;
-                tb.IsChecked = false;
-                tb.Visibility = Visibility.Hidden;
+                toggleB.IsChecked = false;
+                toggleB.Visibility = Visibility.Hidden;
             }
             for (int y = 0; y <= i; y++)
             {
                 foreach (var toggleB in togs)
                 {
-                    ToggleButton tb = toggleB;
                     // Buttons whose number is at most the choice count of question i are shown.
                     // The count comes from moguciOdgovori, which is filled in file order.
-                    if ((short.Parse(tb.Content.ToString())) <= (moguciOdgovori.ElementAt(i)))
+                    if ((short.Parse(toggleB.Content.ToString())) <= (moguciOdgovori.ElementAt(i)))
                     {
-                        tb.IsChecked = false;
-                        tb.Visibility = Visibility.Visible;
+                        toggleB.IsChecked = false;
+                        toggleB.Visibility = Visibility.Visible;
                     }
                 }
             }
@@ -254,20 +249,18 @@ namespace Virtual_Instructor
                 var togs = GridPitanje1.Children.OfType<ToggleButton>();
                 foreach (var toggleButton in togs)
                 {
-                    ToggleButton tb = toggleButton;
                     foreach (var t in userOdgovori[b])
                     {
-                        if (tb.Content.ToString().Equals(t.Content.ToString())) tb.IsChecked = true;
+                        if (toggleButton.Content.ToString().Equals(t.Content.ToString())) toggleButton.IsChecked = true;
                     }
-                    tb.IsChecked = false;
-                    tb.Visibility = Visibility.Visible;
+                    toggleButton.IsChecked = false;
+                    toggleButton.Visibility = Visibility.Visible;
                 }
 
                 var tbs = GridPitanje1.Children.OfType<TextBlock>();
                 foreach (var txtb in tbs)
                 {
-                    TextBlock tb = txtb;
-                    tb.Visibility = Visibility.Visible;
+                    txtb.Visibility = Visibility.Visible;
                 }
             }
             else
@@ -275,16 +268,14 @@ namespace Virtual_Instructor
                 var togs = GridPitanje1.Children.OfType<ToggleButton>();
                 foreach (var toggleButton in togs)
                 {
-                    ToggleButton tb = toggleButton;
-                    tb.IsChecked = false;
-                    tb.Visibility = Visibility.Visible;
+                    toggleButton.IsChecked = false;
+                    toggleButton.Visibility = Visibility.Visible;
                 }
 
                 var tbs = GridPitanje1.Children.OfType<TextBlock>();
                 foreach (var txtb in tbs)
                 {
-                    TextBlock tb = txtb;
-                    tb.Visibility = Visibility.Visible;
+                    txtb.Visibility = Visibility.Visible;
                 }
             }
         }
@@ -321,8 +312,7 @@ namespace Virtual_Instructor
                     List<ToggleButton> l = new List<ToggleButton>();
                     foreach (var toggle in userOdgovori[i])
                     {
-                        ToggleButton tb = toggle;
-                        l.Add(tb);
+                        l.Add(toggle);
                     }
                     pogresniOdgovori.Add(l);
                     // Stored 1-based, so index 0 is reported as question 1.
@@ -360,8 +350,7 @@ namespace Virtual_Instructor
                             List<ToggleButton> l = new List<ToggleButton>();
                             foreach (var toggle in userOdgovori[i])
                             {
-                                ToggleButton tb = toggle;
-                                l.Add(tb);
+                                l.Add(toggle);
                             }
                             pogresniOdgovori.Add(l);
                             pogPitanja.Add(i + 1);
@@ -381,8 +370,7 @@ namespace Virtual_Instructor
                             List<ToggleButton> l = new List<ToggleButton>();
                             foreach (var toggle in userOdgovori[i])
                             {
-                                ToggleButton tb = toggle;
-                                l.Add(tb);
+                                l.Add(toggle);
                             }
                             pogresniOdgovori.Add(l);
                             pogPitanja.Add(i + 1);
@@ -446,8 +434,7 @@ namespace Virtual_Instructor
                             {
                                 foreach (var t1 in userOdgovori[b])
                                 {
-                                    ToggleButton tb = t1;
-                                    if (tb.Content.ToString().Equals(t.Content.ToString())) t.IsChecked = true;
+                                    if (t1.Content.ToString().Equals(t.Content.ToString())) t.IsChecked = true;
                                 }
                             }
                         }
@@ -456,8 +443,7 @@ namespace Virtual_Instructor
                         {
                             foreach (var t1 in userOdgovori[b])
                             {
-                                ToggleButton tb = t1;
-                                if (tb.Content.ToString().Equals(t.Content.ToString())) t.IsChecked = true;
+                                if (t1.Content.ToString().Equals(t.Content.ToString())) t.IsChecked = true;
                             }
                             if (!(i < x))
                             {
@@ -532,8 +518,7 @@ namespace Virtual_Instructor
                     {
                         foreach (var t1 in userOdgovori[b])
                         {
-                            ToggleButton tb = t1;
-                            if (tb.Content.ToString().Equals(t.Content.ToString())) t.IsChecked = true;
+                            if (t1.Content.ToString().Equals(t.Content.ToString())) t.IsChecked = true;
                         }
                     }
                 }
@@ -601,7 +586,6 @@ namespace Virtual_Instructor
             // The slides are expected in testovi beside the executable, not in the working
             // directory.
             string putanja = System.IO.Path.GetDirectoryName(System.Reflection.Assembly.GetExecutingAssembly().CodeBase)+"\\testovi\\saobracajni_znakovi.ppt";
-            Process p = new Process();
             string p1 = putanja.Substring(6, putanja.Length-6);
             Process.Start(p1);
 
@@ -611,7 +595,6 @@ namespace Virtual_Instructor
         private void label5_MouseDown(object sender, MouseButtonEventArgs e)
         {
             string putanja = System.IO.Path.GetDirectoryName(System.Reflection.Assembly.GetExecutingAssembly().CodeBase) + "\\testovi\\zakon_o_bezbjednosti_saobracaja.pdf";
-            Process p = new Process();
             // Same prefix stripping as the road-sign slides: "file:\C:\app\testovi\..." becomes
             // "C:\app\testovi\...".
             string p1 = putanja.Substring(6, putanja.Length - 6);

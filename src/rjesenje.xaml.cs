@@ -58,8 +58,7 @@ namespace Virtual_Instructor
                 List<ToggleButton> mali = new List<ToggleButton>();
                 foreach (ToggleButton pom in pomK)
                 {
-                    ToggleButton m = pom;
-                    mali.Add(m);
+                    mali.Add(pom);
                 }
                 userOdgovori.Add(mali);
             }
@@ -68,8 +67,7 @@ namespace Virtual_Instructor
                 List<ToggleButton> mali = new List<ToggleButton>();
                 foreach (ToggleButton pom in pomK)
                 {
-                    ToggleButton m = pom;
-                    mali.Add(m);
+                    mali.Add(pom);
                 }
                 tacniOdgovori.Add(mali);
             }
@@ -78,8 +76,7 @@ namespace Virtual_Instructor
                 List<ToggleButton> mali = new List<ToggleButton>();
                 foreach (ToggleButton pom in pomK)
                 {
-                    ToggleButton m = pom;
-                    mali.Add(m);
+                    mali.Add(pom);
                 }
                 pogresniOdgovori.Add(mali);
             }
@@ -406,7 +403,6 @@ namespace Virtual_Instructor
         {
             string basePath = System.IO.Path.GetDirectoryName(System.Reflection.Assembly.GetExecutingAssembly().CodeBase);
             string pathString = basePath + @"\testovi\" + "saobracajni_znakovi" + ".ppt";
-            System.Diagnostics.Process p = new System.Diagnostics.Process();
             string pathS = pathString.Substring(6, pathString.Length - 6);
             // Starting a document path opens it in whatever program the system associates with
             // .ppt files.
@@ -417,7 +413,6 @@ namespace Virtual_Instructor
         {
             string basePath = System.IO.Path.GetDirectoryName(System.Reflection.Assembly.GetExecutingAssembly().CodeBase);
             string pathString = basePath + @"\testovi\" + "zakon_o_bezbjednosti_saobracaja" + ".pdf";
-            System.Diagnostics.Process p = new System.Diagnostics.Process();
             // Same prefix cut as for the slides: the 6 characters of "file:\" are removed so the
             // PDF path starts at the drive letter.
             string pathS = pathString.Substring(6, pathString.Length - 6);
